@@ -66,6 +66,10 @@ public class UIManager : MonoBehaviour {
 		settings = Instantiate(settingsScreen);
     }
 
+	public void RatingFirst() {
+		ratingFirst = Instantiate(ratingFirstScreen);
+    }
+
 	public void Goal() {
 		GameData.Level = 45;
 		GameData.Waiters = 3;

@@ -4,8 +4,8 @@ using UnityEngine;
 public class LanguageManager : MonoBehaviour
 {
     private static List<LangObject> _data;
-    private static SystemLanguage _language;
-    private static List<SystemLanguage> _availableLanguages;
+    private static SystemLanguage _language = SystemLanguage.English;
+    private static List<SystemLanguage> _availableLanguages = new List<SystemLanguage> { SystemLanguage.English, SystemLanguage.Dutch, SystemLanguage.Spanish, SystemLanguage.Portuguese, SystemLanguage.Indonesian, SystemLanguage.Arabic };
 
     public static void SetLanguage()
     {

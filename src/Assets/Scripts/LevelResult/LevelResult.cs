@@ -190,7 +190,7 @@ public class LevelResult : MonoBehaviour {
                 break;
 
             default:
-                hintText.text = LanguageManager.GetValue("result_failed_hint_advanged");
+                hintText.text = LanguageManager.GetValue("result_failed_hint_advanced");
                 break;
         }
     }

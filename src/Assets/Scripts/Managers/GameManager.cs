@@ -203,7 +203,7 @@ public class GameManager : MonoBehaviour
                     if (waiterComp == null) return;
 
                     Customer customerComponent = (Customer)senderObject.GetComponent(typeof(Customer));
-                    if (customerComponent.available && customerComponent.status == Customer.StatusActions.idle)
+                    if (customerComponent.available && customerComponent.status == Customer.StatusActions.waiting)
                     {
                         AttachCustomerToWaiter(waiter, customerComponent);
 
@@ -476,8 +476,8 @@ public class GameManager : MonoBehaviour
 
                                     if (customer2Component.currentRoom)
                                     {
-                                        Room roomComponent = (Room)customer2Component.currentRoom.GetComponent(typeof(Room));
-                                        roomComponent.available = true;
+                                        Room customerRoomComponent = (Room)customer2Component.currentRoom.GetComponent(typeof(Room));
+                                        customerRoomComponent.available = true;
                                     }
 
                                     if (customer2Component.currentBuyObject)
