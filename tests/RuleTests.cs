@@ -214,7 +214,7 @@ public class RuleTests : Play
             CultureInfo.CurrentUICulture = new CultureInfo(culture);
             LanguageManager.SetLanguage();
             Assert.Equal(play, LanguageManager.GetValue("play"));
-            Assert.Empty(keys.Where(key => LanguageManager.GetValue(key) == "Key not found"));
+            Assert.DoesNotContain(keys, key => LanguageManager.GetValue(key) == "Key not found");
         }
     }
 }

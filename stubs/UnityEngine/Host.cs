@@ -7,6 +7,7 @@ using System.Linq;
 using System.Reflection;
 using System.Runtime.CompilerServices;
 using UnityEngine.EventSystems;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 namespace UnityEngine
@@ -18,7 +19,6 @@ namespace UnityEngine
         internal static readonly List<(MonoBehaviour behaviour, IEnumerator routine)> coroutines = new List<(MonoBehaviour, IEnumerator)>();
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
-        internal static string sceneName;
         internal static string pendingScene;
         internal static AsyncOperation loading;
         internal static double time;
@@ -37,7 +37,6 @@ namespace UnityEngine
         // Takes a built object out of the scene: a template that only Instantiate copies.
         public static GameObject Prefab(GameObject go)
         {
-            go.transform.SetParent(null);
             roots.Remove(go.transform);
             MarkTemplate(go);
             return go;
@@ -114,7 +113,6 @@ namespace UnityEngine
             loading = null;
             pendingScene = null;
             tapped = null;
-            sceneName = name;
             scenes[name]();
             foreach (Transform root in roots.ToList()) Awaken(root.gameObject);
         }
@@ -211,6 +209,8 @@ namespace UnityEngine
                     return value;
                 case Object o:
                     return map.TryGetValue(o, out object mapped) ? mapped : o;
+                case UnityEvent e:
+                    return CopyFields(e, map);
                 case Delegate d:
                     return d.Target == null ? d : Delegate.CreateDelegate(d.GetType(), d.Target is Object ? CopyValue(d.Target, map) : CopyFields(d.Target, map), d.Method);
                 case Array array:
@@ -222,10 +222,10 @@ namespace UnityEngine
                     foreach (object item in list) newList.Add(CopyValue(item, map));
                     return newList;
             }
-            return (value.GetType().Attributes & TypeAttributes.Serializable) != 0 && !value.GetType().IsValueType ? CopyFields(value, map) : value;
+            return value;
         }
 
-        // A serializable object (or a listener's closure) is copied field by field.
+        // An event (or a listener's closure) is copied field by field.
         static object CopyFields(object source, Dictionary<object, object> map)
         {
             object copy = RuntimeHelpers.GetUninitializedObject(source.GetType());

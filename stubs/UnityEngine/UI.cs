@@ -42,8 +42,6 @@ namespace UnityEngine.SceneManagement
 
     public struct Scene
     {
-        public string name => Host.sceneName;
-
         public GameObject[] GetRootGameObjects() => Host.roots.Where(t => !t.destroyed).Select(t => t.gameObject).ToArray();
     }
 }
