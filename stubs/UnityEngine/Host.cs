@@ -38,7 +38,6 @@ namespace UnityEngine
         public static GameObject Prefab(GameObject go)
         {
             roots.Remove(go.transform);
-            MarkTemplate(go);
             return go;
         }
 
@@ -129,10 +128,12 @@ namespace UnityEngine
             }
         }
 
-        // Awake runs once, when an object in the scene is first active.
+        // Awake runs once, when an object in the scene (not a prefab) is first active.
         internal static void Awaken(GameObject go)
         {
-            if (go.template || !go.activeInHierarchy) return;
+            Transform root = go.transform;
+            while (root.parent != null) root = root.parent;
+            if (!roots.Contains(root) || !go.activeInHierarchy) return;
             foreach (MonoBehaviour behaviour in go.GetComponents<MonoBehaviour>().Where(b => !b.awoken))
             {
                 behaviour.awoken = true;
@@ -164,12 +165,6 @@ namespace UnityEngine
                 t.gameObject.components.RemoveAll(c => c.destroyed);
                 Sweep(t.children);
             }
-        }
-
-        static void MarkTemplate(GameObject go)
-        {
-            go.template = true;
-            foreach (Transform child in go.transform) MarkTemplate(child.gameObject);
         }
 
         // Instantiate: copies the hierarchy and each component's public fields; references inside the copied

@@ -53,7 +53,6 @@ namespace UnityEngine
     {
         internal readonly List<Component> components = new List<Component>();
         internal bool activeSelf = true;
-        internal bool template;
         public string tag;
 
         public Transform transform { get; }
