@@ -32,6 +32,9 @@ public class JobTests : Play
         Assert.Contains("PlayButton_text \"Spelen\"", dutch);
         Assert.Contains("Day_title \"Dag\"", dutch);
         Assert.Contains("PlayButton_text \"Play\"", RunGame(NewPrefs(), "show", "de_DE.UTF-8").screen);
+        string prefs = NewPrefs();
+        File.WriteAllText(prefs, "Level\t3\nMoney\t1000\n");
+        Assert.Contains("Warning_text \"تم شراء غرفة. ", RunGame(prefs, "click Market\nclick Room_Button\nshow", "ar_EG.UTF-8").screen);
     }
 
     [Fact]
@@ -108,6 +111,9 @@ public class JobTests : Play
         Do("wait 10.1");
         Assert.Equal("Closed", Text("Time_closed"));
         Assert.False(GameManager.Instance.shopOpen);
+        WaitFor(() => GameObject.Find("Result(Clone)"), 120);
+        Do("wait 0.1", "click Next", "wait 0.2");
+        Assert.Equal((3, 2), (All("Lamp(Clone)").Length, All("Plant(Clone)").Length));
     }
 
     [Fact]
@@ -119,8 +125,12 @@ public class JobTests : Play
         Chair chair = GameManager.Instance.allChairs[0].GetComponent<Chair>();
         Assert.True(customer.transform.position == chair.transform.position);
         Assert.False(chair.available);
-        Assert.True(customer.transform.Find("Hearts").gameObject.activeInHierarchy);
-        WaitFor(() => GameManager.Instance.angryCustomers == 1, 45);
+        Customer looks = customer.GetComponent<Customer>();
+        Assert.Contains("customer_2", Enumerable.Range(0, 50).Select(_ => { looks.setAnimator(); return looks.GetComponent<Animator>().runtimeAnimatorController.name; }));
+        Transform hearts = customer.transform.Find("Hearts");
+        Assert.True(hearts.gameObject.activeInHierarchy);
+        WaitFor(() => GameManager.Instance.angryCustomers == 1 || hearts.Cast<Transform>().All(h => h.name == "heartsBg" || !h.gameObject.activeInHierarchy), 45);
+        Assert.Equal(1, GameManager.Instance.angryCustomers);
         Assert.Equal("1", Text("Sales_current_text"));
         Assert.True(chair.available);
         Do("wait 8.1");

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
@@ -52,8 +53,11 @@ public abstract class Play : IDisposable
 
     protected static string SpriteOf(GameObject go) => go.GetComponent<SpriteRenderer>().sprite.name;
 
+    // Every active object of that name in the scene, children among them.
     protected static GameObject[] All(string name) =>
-        UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects().Where(go => go.activeInHierarchy && go.name == name).ToArray();
+        UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(Tree).Where(go => go.activeInHierarchy && go.name == name).ToArray();
+
+    static IEnumerable<GameObject> Tree(GameObject go) => go.transform.Cast<Transform>().SelectMany(child => Tree(child.gameObject)).Prepend(go);
 
     protected static void WaitFor(Func<bool> condition, float seconds)
     {

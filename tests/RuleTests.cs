@@ -192,7 +192,7 @@ public class RuleTests : Play
         Do("click Play", "wait 8", "wait 60");
         Customer customer = All("Customer(Clone)").Single().GetComponent<Customer>();
         Hearts hearts = customer.transform.Find("Hearts").GetComponent<Hearts>();
-        Assert.Equal((4, 0, true), (hearts.remainingHearts, GameManager.Instance.angryCustomers, customer.isWaiting));
+        Assert.Equal((3, 0, true), (hearts.remainingHearts, GameManager.Instance.angryCustomers, customer.isWaiting));
         Assert.True(customer.transform.position == GameManager.Instance.allChairs[0].transform.position);
     }
 

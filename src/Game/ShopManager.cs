@@ -170,7 +170,7 @@ public class ShopManager : MonoBehaviour
         warning.text = " ";
 
         Parameter[] analitycsParams = {
-            new Parameter(FirebaseAnalytics.ParameterItemName, name),
+            new Parameter(FirebaseAnalytics.ParameterItemName, button.name),
             new Parameter(FirebaseAnalytics.ParameterLevel, GameData.Level),
             new Parameter(FirebaseAnalytics.ParameterCurrency, GameData.Money)
         };

@@ -31,6 +31,14 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original) where T : Object => (T)(Object)Host.Clone((GameObject)(Object)original, null);
 
+        // The copy keeps the original's local position and scale, under the parent.
+        public static T Instantiate<T>(T original, Transform parent) where T : Object
+        {
+            GameObject copy = Host.Clone((GameObject)(Object)original, null);
+            copy.transform.SetParent(parent);
+            return (T)(Object)copy;
+        }
+
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
         {
             GameObject copy = Host.Clone((GameObject)(Object)original, position);

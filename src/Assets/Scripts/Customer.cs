@@ -60,7 +60,7 @@ public class Customer : MonoBehaviour {
     } //awake
 
     public void setAnimator () {
-        int r = Random.Range(0, animatorControllers.Count - 1);  //choose a random sprite for the customer
+        int r = Random.Range(0, animatorControllers.Count);  //choose a random sprite for the customer
         animator.runtimeAnimatorController = animatorControllers[r];
     } //set animator
 

@@ -19,7 +19,7 @@ public class Desk : MonoBehaviour {
         spriteRenderer.sortingOrder = order * 10 - 1;
         if (GameData.Flours > 0)
         {
-            GameObject flour = Instantiate(flours[0]);
+            GameObject flour = Instantiate(flours[0], transform);
             flour.transform.localScale = new Vector3(0.7f, 0.7f);
             flour.transform.position = new Vector3(transform.position.x + 1, transform.position.y - 0.9f);
             SpriteRenderer flourSpriteRenderer = flour.GetComponent<SpriteRenderer>();
@@ -27,7 +27,7 @@ public class Desk : MonoBehaviour {
         }
         if (GameData.Flours > 1)
         {
-            GameObject flour = Instantiate(flours[1]);
+            GameObject flour = Instantiate(flours[1], transform);
             flour.transform.localScale = new Vector3(0.7f, 0.7f);
             flour.transform.position = new Vector3(transform.position.x - 3f, transform.position.y);
             SpriteRenderer flourSpriteRenderer = flour.GetComponent<SpriteRenderer>();

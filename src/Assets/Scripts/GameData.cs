@@ -247,7 +247,7 @@ public class GameData
             Rooms = PlayerPrefs.GetInt("Rooms") <= MaxRooms ? PlayerPrefs.GetInt("Rooms") : MaxRooms;
             BuyObjects = PlayerPrefs.GetInt("BuyObjects") <= MaxBuyObjects ? PlayerPrefs.GetInt("BuyObjects") : MaxBuyObjects;
             Flours = PlayerPrefs.GetInt("Flours") <= MaxFlours ? PlayerPrefs.GetInt("Flours") : MaxFlours;
-            Light = PlayerPrefs.GetInt("Light") <= MaxFlours ? PlayerPrefs.GetInt("Light") : MaxFlours;
+            Light = PlayerPrefs.GetInt("Light") <= MaxLight ? PlayerPrefs.GetInt("Light") : MaxLight;
 
             ShopDesign = PlayerPrefs.GetInt("ShopDesign") <= MaxShopDesign ? PlayerPrefs.GetInt("ShopDesign") : MaxShopDesign;
             ChairDesign = PlayerPrefs.GetInt("ChairDesign") <= MaxChairDesign ? PlayerPrefs.GetInt("ChairDesign") : MaxChairDesign;

@@ -327,7 +327,7 @@ public class LanguageManager : MonoBehaviour
         AddValue("daily_goal_type_angry_zero", "تأكد من عدم خروج أي عملاء عضبانين اليوم.", SystemLanguage.Arabic);
 
         AddValue("shop_warning_required", "سوف يتوفر هذا العنصر عندما تصل إلى اليوم [data].", SystemLanguage.Arabic);
-        AddValue("shop_warning_bought", "سوف يتوفر هذا العنصر عندما تصل إلى اليوم [data].", SystemLanguage.Arabic);
+        AddValue("shop_warning_bought", "تم شراء [data]. ", SystemLanguage.Arabic);
         AddValue("shop_warning_new_amount", "لديك الآن [data] منهم في متجرك.", SystemLanguage.Arabic);
         AddValue("shop_warning_not_enough", "ليس لديك ما يكفي من المال لشراء هذا العنصر.", SystemLanguage.Arabic);
         AddValue("shop_warning_desk_updated", "تم تحديث المكتب.", SystemLanguage.Arabic);

@@ -226,7 +226,7 @@ public class GameManager : MonoBehaviour
                         {
                             Customer customerComp = (Customer)waiterComponent.currentCustomer.GetComponent(typeof(Customer));
 
-                            BuyObject customerBuyObject = (BuyObject)customerComp.currentBuyObject.GetComponent(typeof(BuyObject));
+                            BuyObject customerBuyObject = customerComp.currentBuyObject ? (BuyObject)customerComp.currentBuyObject.GetComponent(typeof(BuyObject)) : null;
                             BuyObject senderBuyObject = (BuyObject)senderObject.GetComponent(typeof(BuyObject));
 
                             if (customerComp.want == Customer.WantingActions.dress || customerComp.want == Customer.WantingActions.otherdress)
@@ -346,7 +346,7 @@ public class GameManager : MonoBehaviour
                                     if (buyObjectCurrCustComponent.unique == buyObjectComponent.unique)
                                     {
                                         Debug.Log("BuyObjects " + j + " - " + buyObjectComponent.unique + " - " + buyObjectCurrCustComponent.unique);
-                                        Debug.Log("Customer: /n - isWaiterUnderwayForMe " + customerComponent2.isWaiterUnderwayForMe + "/n - isWaiterAttached " + customerComponent2.isWaiterAttached + "/n - want " + customerComponent2.want + "/n - status " + customerComponent2.status);
+                                        Debug.Log("Customer: \n - isWaiterUnderwayForMe " + customerComponent2.isWaiterUnderwayForMe + "\n - isWaiterAttached " + customerComponent2.isWaiterAttached + "\n - want " + customerComponent2.want + "\n - status " + customerComponent2.status);
                                         Debug.Log("" + destinationType + ": 6");
                                     }
 

@@ -20,7 +20,7 @@ public class Hearts : MonoBehaviour
             }
         }
 
-        maxHearts = transform.childCount;
+        maxHearts = transform.childCount - 1;
         remainingHearts = maxHearts;
     }
 
@@ -47,7 +47,7 @@ public class Hearts : MonoBehaviour
         {
             if (transform.GetChild(i).name != "heartsBg")
             {
-                if (i >= remainingHearts)
+                if (i > remainingHearts)
                 {
                     transform.GetChild(i).gameObject.SetActive(false);
                 }
