@@ -40,7 +40,7 @@ public static class Commands
     }
 
     // Every active object of the scene, with its depth, in the order show prints them.
-    static IEnumerable<(GameObject go, int depth)> Objects()
+    public static IEnumerable<(GameObject go, int depth)> Objects()
     {
         var stack = new Stack<(GameObject, int)>(SceneManager.GetActiveScene().GetRootGameObjects().Reverse().Select(go => (go, 0)));
         while (stack.Count > 0)

@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Diagnostics;
 using System.Globalization;
 using System.IO;
@@ -54,10 +53,7 @@ public abstract class Play : IDisposable
     protected static string SpriteOf(GameObject go) => go.GetComponent<SpriteRenderer>().sprite.name;
 
     // Every active object of that name in the scene, children among them.
-    protected static GameObject[] All(string name) =>
-        UnityEngine.SceneManagement.SceneManager.GetActiveScene().GetRootGameObjects().SelectMany(Tree).Where(go => go.activeInHierarchy && go.name == name).ToArray();
-
-    static IEnumerable<GameObject> Tree(GameObject go) => go.transform.Cast<Transform>().SelectMany(child => Tree(child.gameObject)).Prepend(go);
+    protected static GameObject[] All(string name) => Commands.Objects().Select(o => o.go).Where(go => go.name == name).ToArray();
 
     protected static void WaitFor(Func<bool> condition, float seconds)
     {
