@@ -27,7 +27,7 @@ public class UIManager : MonoBehaviour {
 		Button buttonApple = GameObject.Find("Apple").GetComponent<Button>();
 		buttonApple.image.color = new Color(255, 0 , 0, 0);
 		LanguageManager.SetLanguage();
-		GameData.AspectRatio = (float)Screen.width / (float)Screen.height;
+		GameData.AspectRatio = (float)Screen.width / Screen.height;
 		Text level = GameObject.Find ("Day_text").GetComponent<Text> ();
 		level.text = GameData.Level.ToString();
 		

@@ -53,7 +53,7 @@ public class BoardManager : MonoBehaviour {
     public void SetupScene () {
         //-- add floor
         if (!floorAdded) {
-            GameObject floorAsGameObj = Instantiate (backgrounds[GameData.ShopDesign]) as GameObject;
+            Instantiate (backgrounds[GameData.ShopDesign]);
             floorAdded = true;
         }
         //-- add the starting positions for the level

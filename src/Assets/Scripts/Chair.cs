@@ -27,7 +27,7 @@ public class Chair : MonoBehaviour {
         chairSpriteRender.sprite = chairSprites[GameData.ChairDesign];     
 
         if (GameData.Light > 0) {
-            GameObject lightObject = Instantiate(lights[0], transform) as GameObject;
+            GameObject lightObject = Instantiate(lights[0], transform);
             lightObject.transform.localScale = new Vector3(0.45f, 0.45f);
             lightObject.transform.position = new Vector3(transform.position.x, transform.position.y + 2.8f); 
             SpriteRenderer lightSpriteRender = lightObject.GetComponent<SpriteRenderer>();           
