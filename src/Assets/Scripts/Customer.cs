@@ -283,8 +283,8 @@ public class Customer : MonoBehaviour {
             available = false;
             destinationRoute = RouteCalculator.finalCalculator (transform.position, GameManager.Instance.exitPoint, true);
             //free desk
-            Desk scriptty = (Desk)GameManager.Instance.desk.GetComponent(typeof(Desk));            
-            scriptty.available = true;
+            Desk deskScript = (Desk)GameManager.Instance.desk.GetComponent(typeof(Desk));            
+            deskScript.available = true;
 
             if (!isAngry) {
                 //pay for dress
@@ -450,9 +450,9 @@ public class Customer : MonoBehaviour {
         }
 
         if (want == Customer.WantingActions.desk) {            
-            Desk scriptty = (Desk)GameManager.Instance.desk.GetComponent(typeof(Desk));            
+            Desk deskScript = (Desk)GameManager.Instance.desk.GetComponent(typeof(Desk));            
             //add a sale
-            scriptty.MakeSale();            
+            deskScript.MakeSale();            
             want = Customer.WantingActions.leave;
             animator.SetBool("hasBag", true);
         }

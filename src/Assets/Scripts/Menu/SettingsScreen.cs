@@ -9,7 +9,7 @@ public class SettingsScreen : MonoBehaviour {
     private Text music;
 
     private Text soundButtonText;
-    private Text musicdButtonText;
+    private Text musicButtonText;
     private Text resetButtonText;
 
 
@@ -26,7 +26,7 @@ public class SettingsScreen : MonoBehaviour {
         music.text = LanguageManager.GetValue("music");
 
         soundButtonText = GameObject.Find("SoundButtonText").GetComponent<Text>();
-        musicdButtonText = GameObject.Find("MusicButtonText").GetComponent<Text>();
+        musicButtonText = GameObject.Find("MusicButtonText").GetComponent<Text>();
         resetButtonText = GameObject.Find("ResetButtonText").GetComponent<Text>();
         resetButtonText.text = LanguageManager.GetValue("resetNormal");
 
@@ -59,7 +59,7 @@ public class SettingsScreen : MonoBehaviour {
     void UpdateButtons()
     {
         soundButtonText.text = GameData.SoundOn ? LanguageManager.GetValue("on") : LanguageManager.GetValue("off");
-        musicdButtonText.text = GameData.MusicOn ? LanguageManager.GetValue("on") : LanguageManager.GetValue("off");
+        musicButtonText.text = GameData.MusicOn ? LanguageManager.GetValue("on") : LanguageManager.GetValue("off");
     }
 
 
